@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class ObjectReplacer : MonoBehaviour {
+
+	public string NameContains;
+	public bool Execute;
+
+	public int NumberOfObjects;
+	public GameObject Prefab;
+	public bool Replace;
+
+	[HideInInspector]
+	public List<GameObject> listOfObjects = new List<GameObject>();
+	/// <summary>
+	/// Set Execute to collect matches, then Replace, and each flag clears itself.
+	/// </summary>
+	void OnDrawGizmos () {
+		if (Execute)
+		{
+			Execute = false;
+			GameObject[] allObjects = (GameObject[]) GameObject.FindObjectsOfType(typeof(GameObject));
+			listOfObjects.Clear();
+			for (int i = 0; i < allObjects.Length; i++) {
+				if (allObjects[i].name.Contains(NameContains)){
+					listOfObjects.Add(allObjects[i]);
+				}
+			}
+			NumberOfObjects = listOfObjects.Count;
+		}
+		if (Replace)
+		{
+			Replace = false;
+			for (int i = 0; i < listOfObjects.Count; i++)
+			{
+				GameObject obje = listOfObjects[i];
+				GameObject newObj = Instantiate(Prefab) as GameObject;
+				newObj.transform.position = obje.transform.position;
+				newObj.transform.eulerAngles = obje.transform.eulerAngles;
+				newObj.name = Prefab.name;
+				newObj.transform.parent = obje.transform.root;
+				newObj.AddComponent<ColliderManager>();
+				newObj.AddComponent<Rigidbody>();
+				BoxCollider box = newObj.AddComponent<BoxCollider>();
+				// Each original needs a Rigidbody and BoxCollider, or copying their settings
+				// throws.
+				Rigidbody r = obje.rigidbody;
+				newObj.rigidbody.isKinematic = r.isKinematic;
+				newObj.rigidbody.constraints = r.constraints;
+				newObj.rigidbody.useGravity = r.useGravity;
+				BoxCollider col = obje.GetComponent<BoxCollider>();
+				box.center = col.center;
+				// Uses world half-extents, so a 2-unit cube gives size 1.
+				box.size = col.bounds.extents;
+				box.isTrigger = col.isTrigger;
+				// EditorOnly keeps originals out of builds, and lifting them 10000 units hides
+				// them.
+				obje.tag = "EditorOnly";
+				obje.transform.position += Vector3.up*10000;
+			}
+		}
+	}
+}
