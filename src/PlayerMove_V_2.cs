@@ -42,7 +42,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 	public static bool isSurfPowerOn;
 	public static bool isFlyPowerOn;
 	public static bool is2xMultiplierOn;
-	public static int ScoreMultiplierVariable2x;
+	public static int ScoreMultiplierVariable2x = 1;
 
 	// References for bull
 	public Animation bull;
@@ -117,6 +117,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 		// starts from the same spot.
 		if (isFirstRun) {
 			PlayerIdealPosition = transform.position;
+			isFirstRun = false;
 		} else {
 			transform.position = PlayerIdealPosition;
 			animation.Play ("aroundBull");		
@@ -158,7 +159,9 @@ public class PlayerMove_V_2 : MonoBehaviour
 		speed = 5.0f;
 		speedCasted = 5;
 		// Starts the self-rescheduling score tick. It adds speedCasted times the 2x multiplier
-		// about every 0.18 s, but only while moving forward faster than 2 on -z.
+		// about every 0.18 s, but only while moving forward faster than 2 on -z. A later run's
+		// tick replaces the last one, so a run never scores twice per tick.
+		CancelInvoke ("ScoreUpdationAtEveryHalfSecond");
 		Invoke ("ScoreUpdationAtEveryHalfSecond", 0.4f);
 		Invoke ("WaitForDiableTrueCoroutine", 2.0f);
 		screenResolution.x = 1f / Screen.width;
