@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public static class Prefs {
 
-	private static Dictionary<string, int> firstLaunchValues = new Dictionary<string, int> {
+	private static readonly Dictionary<string, int> firstLaunchValues = new Dictionary<string, int> {
 		{ "TotalCoins", 0 }, { "TotalRun", 0 },
 		{ "Coin_highScore", 0 }, { "Run_highScore", 0 }, { "MeterRun_highScore", 0 },
 		{ "Mission_1_Completion", 0 }, { "Mission_2_Completion", 0 }, { "Mission_3_Completion", 0 },

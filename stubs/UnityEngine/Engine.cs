@@ -61,13 +61,6 @@ namespace UnityEngine
 			Send ("LateUpdate");
 		}
 
-		// Runs frames for the given seconds of game time.
-		public static void Run (float seconds)
-		{
-			for (double end = now + seconds - 1e-6; now < end;)
-				Frame ();
-		}
-
 		static List<MonoBehaviour> Live ()
 		{
 			List<MonoBehaviour> scripts = new List<MonoBehaviour> ();

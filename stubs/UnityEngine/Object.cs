@@ -33,8 +33,6 @@ namespace UnityEngine
 			found.CopyTo (result);
 			return result;
 		}
-
-		public override string ToString () { return name; }
 	}
 
 	public class GameObject : Object
