@@ -40,6 +40,8 @@ public class CarBehaviour : MonoBehaviour {
 	void OnBecameVisible () {
 		// enabled the script/update function
 		
+		// A car seen again within six seconds stays where it is.
+		CancelInvoke("setCarAtItsStartPosition");
 		myRigidbody.isKinematic =false;
 		enabled = true;
 		

@@ -31,8 +31,8 @@ public class GetAllCoinsTransform : MonoBehaviour {
 		{
 			Execute = false;
 			GameObject[] allObjects = (GameObject[]) GameObject.FindObjectsOfType(typeof(GameObject));
+			listOfCoins.Clear();
 			for (int i = 0; i < allObjects.Length; i++) {
-				// Appends without clearing, so executing twice adds each match again.
 				if (allObjects[i].name.Contains(coinsNameContains)){
 					listOfCoins.Add(allObjects[i].transform);
 				}

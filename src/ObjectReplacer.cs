@@ -37,7 +37,9 @@ public class ObjectReplacer : MonoBehaviour {
 				newObj.transform.position = obje.transform.position;
 				newObj.transform.eulerAngles = obje.transform.eulerAngles;
 				newObj.name = Prefab.name;
-				newObj.transform.parent = obje.transform.root;
+				// An original with no parent is its own root, and the copy must not go with it.
+				if (obje.transform.parent != null)
+					newObj.transform.parent = obje.transform.root;
 				newObj.AddComponent<ColliderManager>();
 				newObj.AddComponent<Rigidbody>();
 				BoxCollider box = newObj.AddComponent<BoxCollider>();
@@ -49,8 +51,7 @@ public class ObjectReplacer : MonoBehaviour {
 				newObj.rigidbody.useGravity = r.useGravity;
 				BoxCollider col = obje.GetComponent<BoxCollider>();
 				box.center = col.center;
-				// Uses world half-extents, so a 2-unit cube gives size 1.
-				box.size = col.bounds.extents;
+				box.size = col.size;
 				box.isTrigger = col.isTrigger;
 				// EditorOnly keeps originals out of builds, and lifting them 10000 units hides
 				// them.

@@ -113,6 +113,9 @@ public class PlayerMove_V_2 : MonoBehaviour
 	public void StartGame ()
 	{
 		ScoreCounterText.text = "0";
+		// Every clip is stopped first, so a later run's restart clip plays until the state handling
+		// in LateUpdate takes over.
+		animation.Stop ();
 		// The first run records the start position. Later runs teleport back to it, so every run
 		// starts from the same spot.
 		if (isFirstRun) {
@@ -123,6 +126,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 			animation.Play ("aroundBull");		
 		}
 		i_coin_Counter = 0;
+		scoreOfRun = 0;
 		isHighScoreCreated = false;
 		highScoreScene.SetActive (false);
 		highScoreSceneScript.enabled = true;
@@ -205,10 +209,6 @@ public class PlayerMove_V_2 : MonoBehaviour
 		animation [flyAnimation.name].speed=0.7f;
 		animation [runBackAnimation.name].speed=1.0f;
 		animation [DieAnimation.name].speed=1.0f;
-
-		// All clips are configured, then stopped. Playback starts from the state handling in
-		// LateUpdate.
-		animation.Stop ();
 	}
 	
 	void Update ()

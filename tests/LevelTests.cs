@@ -253,12 +253,16 @@ public class LevelTests : SceneTest
 		box.size = new Vector3 (2, 2, 2);
 		box.center = new Vector3 (0, 1, 0);
 		box.isTrigger = true;
+		// One with no parent: its copy stands in its place, not inside it.
+		GameObject lone = GameScene.Make ("Fence2", new Vector3 (3, 0, -5));
+		lone.AddComponent<Rigidbody> ();
+		lone.AddComponent<BoxCollider> ();
 		ObjectReplacer tool = new GameObject ("Tools").AddComponent<ObjectReplacer> ();
 		tool.NameContains = "Fence";
 		tool.Prefab = new GameObject ("Barrier");
 		tool.Execute = true;
 		tool.gameObject.SendMessage ("OnDrawGizmos");
-		Assert.Equal (1, tool.NumberOfObjects);
+		Assert.Equal (2, tool.NumberOfObjects);
 		tool.Replace = true;
 		tool.gameObject.SendMessage ("OnDrawGizmos");
 		GameObject copy = street.transform.GetChild (1).gameObject;
@@ -269,10 +273,12 @@ public class LevelTests : SceneTest
 		Assert.True (copy.rigidbody.isKinematic);
 		Assert.False (copy.rigidbody.useGravity);
 		BoxCollider copied = copy.GetComponent<BoxCollider> ();
-		Assert.Equal (new Vector3 (1, 1, 1), copied.size);
+		Assert.Equal (box.size, copied.size);
 		Assert.Equal (box.center, copied.center);
 		Assert.True (copied.isTrigger);
 		Assert.Equal ("EditorOnly", fence.tag);
 		Assert.Equal (10000f, fence.transform.position.y);
+		Assert.Equal (0, lone.transform.childCount);
+		Assert.Contains ((GameObject[])Object.FindObjectsOfType (typeof (GameObject)), go => go.name == "Barrier" && go.transform.parent == null && go.transform.position.Equals (new Vector3 (3, 0, -5)));
 	}
 }

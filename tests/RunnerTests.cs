@@ -231,6 +231,7 @@ public class RunnerTests : SceneTest
 		scene.Run (2);
 		scene.Player.SendMessage ("StartGame");
 		Assert.Equal (new Vector3 (0.06f, 0, 0), player.position);
+		Assert.Equal (0, PlayerMove_V_2.scoreOfRun);
 		scene.Run (0.5f);
 		int score = PlayerMove_V_2.scoreOfRun;
 		scene.Run (0.9f);
