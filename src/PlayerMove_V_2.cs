@@ -50,7 +50,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 	public AnimationClip BullKill;
 	public AnimationClip BullKill_1;
 	public Transform bullObj;
-	private int ranndomNum;
+	private int bullKillClipNumber;
 	private Vector3 tempPosBull;
 
 	// references for animations
@@ -72,7 +72,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 	private CharacterController controller;
 	private int mylan;
 	private int intPrefsVal;
-	private int intPrefsVal_1;
+	private int multiplierPrefsVal;
 	private int FetchedScoreMultiplier;
 	public TextMesh ScoreCounterText;
 	public static float speed = 5.0f;
@@ -170,7 +170,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 		Invoke ("WaitForDiableTrueCoroutine", 2.0f);
 		screenResolution.x = 1f / Screen.width;
 		screenResolution.y = 1f / Screen.height;
-		ranndomNum = Random.Range (1, 3);
+		bullKillClipNumber = Random.Range (1, 3);
 
 		//Setting weap modes for animations
 		animation.wrapMode = WrapMode.Loop;
@@ -312,11 +312,11 @@ public class PlayerMove_V_2 : MonoBehaviour
 		controller.Move (moveDirection * Time.deltaTime);
 
 		if (_characterState == CharacterState.Jump && _characterState != CharacterState.SlideLeft && _characterState != CharacterState.SlideLeft) {
-			if (RandomNumGenerator == 1) {
+			if (randomClipNumber == 1) {
 				animation.CrossFade (jumpAnimation.name);
-			} else if (RandomNumGenerator == 2) {
+			} else if (randomClipNumber == 2) {
 				animation.CrossFade (jumpAnimation_2.name);
-			} else if (RandomNumGenerator == 3) {
+			} else if (randomClipNumber == 3) {
 				animation.CrossFade (jumpAnimation_3.name);
 			}
 			PlayeFootAudioSource.mute = true;
@@ -330,9 +330,9 @@ public class PlayerMove_V_2 : MonoBehaviour
 			PlayeFootAudioSource.mute = true;
 		}
 		if (_characterState == CharacterState.Sweep) {
-			if (RandomNumGenerator == 1) {
+			if (randomClipNumber == 1) {
 				animation.CrossFade (sweepAnimation.name);	
-			} else if (RandomNumGenerator == 2) {
+			} else if (randomClipNumber == 2) {
 				animation.CrossFade (sweepAnimation_2.name);	
 			}
 			PlayeFootAudioSource.mute = true;
@@ -403,8 +403,8 @@ public class PlayerMove_V_2 : MonoBehaviour
 			if (changeDeltaXY.y >= 3f) {
 				if (controller.isGrounded) {
 					// Random.Range with ints excludes the upper bound, so this picks 1 or 2, the
-					// two sweep clips. The jump at 408 picks 1 to 3.
-					RandomNumGenerator = Random.Range (1, 3);
+					// two sweep clips. The jump below picks 1 to 3.
+					randomClipNumber = Random.Range (1, 3);
 					// The controller is shrunk for the sweep so the runner can pass under
 					// obstacles. It is restored after 0.55 s.
 					controller.center = new Vector3 (controller.center.x, 0.065f, controller.center.z);	
@@ -434,7 +434,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 
 			} else if (changeDeltaXY.y <= -3f) {
 				if (_characterState != CharacterState.Jump && controller.isGrounded) {
-					RandomNumGenerator = Random.Range (1, 4);
+					randomClipNumber = Random.Range (1, 4);
 					// Vertical speed is set only while grounded. LateUpdate then subtracts gravity
 					// every frame until the controller lands and Update rebuilds moveDirection.
 					moveDirection.y = jumpSpeed;
@@ -512,7 +512,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 		Prefs.Save ();
 		PlayeFootAudioSource.mute = true;
 		BullRunningAnimationScript.enabled = false;
-		switch (ranndomNum) {
+		switch (bullKillClipNumber) {
 		case 1:
 			bull.CrossFade (BullKill.name);
 			break;
@@ -551,8 +551,8 @@ public class PlayerMove_V_2 : MonoBehaviour
 			Prefs.SetInt ("TotalCoins", intPrefsVal);
 		}
 
-		if (Prefs.GetInt ("TotalRun", out intPrefsVal) && Prefs.GetInt ("CurrentScoreMultiplier", out intPrefsVal_1)) {
-			FetchedScoreMultiplier = intPrefsVal_1;
+		if (Prefs.GetInt ("TotalRun", out intPrefsVal) && Prefs.GetInt ("CurrentScoreMultiplier", out multiplierPrefsVal)) {
+			FetchedScoreMultiplier = multiplierPrefsVal;
 			intPrefsVal += scoreOfRun + (CoinBehaviour_FakeCollider.coinCounter * FetchedScoreMultiplier * 2);
 			Prefs.SetInt ("TotalRun", intPrefsVal);
 		}
@@ -649,8 +649,8 @@ public class PlayerMove_V_2 : MonoBehaviour
 				if (Prefs.GetInt ("Sweep_Left_Counter", out intPrefsVal) && sweep_LeftLane_Counter >= intPrefsVal) {
 					Prefs.SetInt ("Mission_2_Completion", 1);
 				}
-				// Same order rule: compared against the previous run record before it is raised at
-				// 620.
+				// Same order rule: compared against the previous run record before it is raised
+				// below.
 				if (Prefs.GetInt ("Run_highScore", out intPrefsVal) && (scoreOfRun + CoinBehaviour_FakeCollider.coinCounter * FetchedScoreMultiplier * 2) > intPrefsVal) {
 					Prefs.SetInt ("Mission_3_Completion", 1);
 				}
@@ -734,7 +734,7 @@ public class PlayerMove_V_2 : MonoBehaviour
 	private Vector3 PlayerIdealPosition;
 
 	private Vector2 screenResolution;
-	private int RandomNumGenerator;
+	private int randomClipNumber;
 
 	void WaitForDiableTrueCoroutine ()
 	{
