@@ -26,7 +26,7 @@ public class FakeColliderCapCopterPower : MonoBehaviour {
 	void OnBecameVisible () {
 		// enabled the script/update function
 		enabled = true;
-		StartCoroutine(WaitForSomeTimeForCollisionDetectionCheckWithSurfPower());
+		StartCoroutine(WaitForSomeTimeForCollisionDetectionCheckWithCapCopterPower());
 	}
 	
 	void OnBecameInvisible () {
@@ -35,7 +35,7 @@ public class FakeColliderCapCopterPower : MonoBehaviour {
 		
 	}
 	
-	IEnumerator WaitForSomeTimeForCollisionDetectionCheckWithSurfPower()
+	IEnumerator WaitForSomeTimeForCollisionDetectionCheckWithCapCopterPower()
 	{
 		yield return new WaitForSeconds(0.07f);
 		if(distanceCheck(myTransformPosition.position,playerPosition.position)) 
@@ -47,7 +47,7 @@ public class FakeColliderCapCopterPower : MonoBehaviour {
 		// chain.
 		if(gameObject.active==true)
 		{
-			StartCoroutine(WaitForSomeTimeForCollisionDetectionCheckWithSurfPower());
+			StartCoroutine(WaitForSomeTimeForCollisionDetectionCheckWithCapCopterPower());
 		}
 		
 	}
