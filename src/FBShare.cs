@@ -205,15 +205,15 @@ public class FBShare: MonoBehaviour
 		/// <summary>
 		/// Same as LoginCallback, except it never shows the logout button or posts.
 		/// </summary>
-		void LoginCallback_WithGameCenter(FBResult result_1)
+		void LoginCallback_WithGameCenter(FBResult result)
 		{
 			if(Application.internetReachability == NetworkReachability.NotReachable) {
 				return;
 			}
 			
-			if (result_1.Error != null)
+			if (result.Error != null)
 			{
-				lastResponse = "Error Response:\n" + result_1.Error;
+				lastResponse = "Error Response:\n" + result.Error;
 				ErrorForFB += "\n"+lastResponse;
 			}
 			else if (!FB.IsLoggedIn)
