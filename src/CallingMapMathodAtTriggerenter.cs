@@ -6,7 +6,7 @@ public class CallingMapMathodAtTriggerenter : MonoBehaviour {
 	public MapGenerator mp1;
 	public CurvedControls curveController;
 	public int ListCount;
-	private Vector3 tempTrasform;
+	private Vector3 tempPosition;
 	private string gameObjectName;
 	public List<Transform> myListOfTrains = new List<Transform>();
 	public List<Vector3> StartPositionOfTrains = new List<Vector3>();
@@ -15,7 +15,7 @@ public class CallingMapMathodAtTriggerenter : MonoBehaviour {
 	void Start () 
 	{
 		ListCount = 0;
-		tempTrasform = Vector3.zero;
+		tempPosition = Vector3.zero;
 		mp1 = GameObject.Find("MapGenerator").GetComponent("MapGenerator") as MapGenerator;
 		// Only the object named Cube_TrainEnd records train start positions. StartPositionOfTrains
 		// must already hold at least as many entries as myListOfTrains, because assigning by index
@@ -33,9 +33,7 @@ public class CallingMapMathodAtTriggerenter : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		string collisionGameObjectname;
-		collisionGameObjectname = col.gameObject.name;
-		if(collisionGameObjectname == "MymanCube")
+		if(col.gameObject.name == "MymanCube")
 		{
 			mp1.generateNextMepAtEndOfAllMap();
 			// Speed rises by 0.3 per trigger while it is at or below 10, so it can stop slightly
@@ -60,9 +58,9 @@ public class CallingMapMathodAtTriggerenter : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		if(ListCount < myListOfTrains.Count)
 		{	
-				tempTrasform = StartPositionOfTrains[ListCount];
-				tempTrasform.z = tempTrasform.z + (-1400f); 
-				StartPositionOfTrains[ListCount] = tempTrasform;
+				tempPosition = StartPositionOfTrains[ListCount];
+				tempPosition.z -= 1400f;
+				StartPositionOfTrains[ListCount] = tempPosition;
 				myListOfTrains[ListCount].position = StartPositionOfTrains[ListCount];
 				ListCount++;
 				StartCoroutine(WaitForSecondtoreArrangeTrainsAtNextTime());

@@ -13,7 +13,7 @@ public class CameraLookAtPlayer : MonoBehaviour {
 	void Update () {
 
 		// Re-aimed every frame so the camera keeps facing the player's current position.
-		transform.LookAt(new Vector3(playerPosition.position.x,playerPosition.position.y,playerPosition.position.z));
+		transform.LookAt(playerPosition.position);
 	
 	}
 }
