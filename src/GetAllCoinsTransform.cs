@@ -18,11 +18,11 @@ public class GetAllCoinsTransform : MonoBehaviour {
 			for (int i = 0; i < listOfCoins.Count; i++)
 			{
 				GameObject go = listOfCoins[i].gameObject;
-				GameObject go1 = Instantiate(newCoin) as GameObject;
-				go1.name = newCoin.name;
-				go1.transform.parent = go.transform;
-				go1.transform.localPosition = Vector3.zero;
-				go1.transform.localEulerAngles = Vector3.zero;
+				GameObject newCoinObj = Instantiate(newCoin) as GameObject;
+				newCoinObj.name = newCoin.name;
+				newCoinObj.transform.parent = go.transform;
+				newCoinObj.transform.localPosition = Vector3.zero;
+				newCoinObj.transform.localEulerAngles = Vector3.zero;
 				DestroyImmediate(go.GetComponent<Renderer>());
 				DestroyImmediate(go.GetComponent<MeshFilter>());
 			}

@@ -32,31 +32,31 @@ public class ObjectReplacer : MonoBehaviour {
 			Replace = false;
 			for (int i = 0; i < listOfObjects.Count; i++)
 			{
-				GameObject obje = listOfObjects[i];
+				GameObject original = listOfObjects[i];
 				GameObject newObj = Instantiate(Prefab) as GameObject;
-				newObj.transform.position = obje.transform.position;
-				newObj.transform.eulerAngles = obje.transform.eulerAngles;
+				newObj.transform.position = original.transform.position;
+				newObj.transform.eulerAngles = original.transform.eulerAngles;
 				newObj.name = Prefab.name;
 				// An original with no parent is its own root, and the copy must not go with it.
-				if (obje.transform.parent != null)
-					newObj.transform.parent = obje.transform.root;
+				if (original.transform.parent != null)
+					newObj.transform.parent = original.transform.root;
 				newObj.AddComponent<ColliderManager>();
 				newObj.AddComponent<Rigidbody>();
 				BoxCollider box = newObj.AddComponent<BoxCollider>();
 				// Each original needs a Rigidbody and BoxCollider, or copying their settings
 				// throws.
-				Rigidbody r = obje.rigidbody;
+				Rigidbody r = original.rigidbody;
 				newObj.rigidbody.isKinematic = r.isKinematic;
 				newObj.rigidbody.constraints = r.constraints;
 				newObj.rigidbody.useGravity = r.useGravity;
-				BoxCollider col = obje.GetComponent<BoxCollider>();
+				BoxCollider col = original.GetComponent<BoxCollider>();
 				box.center = col.center;
 				box.size = col.size;
 				box.isTrigger = col.isTrigger;
 				// EditorOnly keeps originals out of builds, and lifting them 10000 units hides
 				// them.
-				obje.tag = "EditorOnly";
-				obje.transform.position += Vector3.up*10000;
+				original.tag = "EditorOnly";
+				original.transform.position += Vector3.up*10000;
 			}
 		}
 	}
